@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class CoinadonSpawner : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        float ypos = Random.Range(0.8f, 3f);
+        float xpos;
+        GameObject ba = (GameObject)Resources.Load("Prefabs/BallAdon", typeof(GameObject));
+        if (Random.Range(1,2)==1)
+        {
+            xpos = -4.2f;
+            ba = Instantiate(ba, new Vector2(xpos, ypos), transform.rotation);
+            ba.gameObject.GetComponent<BallScript>().spawnFromLeft(3);
+        }
+        else
+        {
+            xpos = 4.2f;
+            ba = Instantiate(ba, new Vector2(xpos, ypos), transform.rotation);
+            ba.gameObject.GetComponent<BallScript>().spawnFromLeft(3);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+/*
+ * Accepts only ASCII digits, moving the caret one place per digit; any other character returns
+ * char zero and is rejected.
+ */
+using System;
+
+namespace TMPro
+{
+    [Serializable]
+    public class TMP_DigitValidator : TMP_InputValidator
+    {
+        // Custom text input validation function
+        public override char Validate(ref string text, ref int pos, char ch)
+        {
+            if (ch >= '0' && ch <= '9')
+            {
+                pos += 1;
+                return ch;
+            }
+
+            return (char)0;
+        }
+    }
+}
