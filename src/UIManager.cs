@@ -577,7 +577,7 @@ public class UIManager : MonoBehaviour
 
             if (rem < 1000)
                 rem = rem / 10;
-            return ((num / 1000) + "." + rem) + "K";
+            return ((num / 1000) + "." + rem.ToString("00")) + "K";
         }
         return num.ToString();
     }

@@ -373,6 +373,11 @@ public class initialsceneUIManager : MonoBehaviour
         }
     }
 
+    public void SelectItemBtnClicked(int tag)
+    {
+        PlayerPrefs.SetInt("selectbgindex", tag);
+    }
+
     public void Cannon_BG_OkBtnClick (int tag)
     {
         if(tag == 1)
@@ -940,7 +945,7 @@ public class initialsceneUIManager : MonoBehaviour
             int AfterComma = num % 1000;
             if (AfterComma < 1000)
                 AfterComma = AfterComma / 10;
-            return ((num / 1000) + "." + Mathf.RoundToInt(AfterComma)) + "K";
+            return ((num / 1000) + "." + Mathf.RoundToInt(AfterComma).ToString("00")) + "K";
         }
         return num.ToString();
     }

@@ -1,6 +1,6 @@
 /*
- * Accepts only ASCII digits, moving the caret one place per digit; any other character returns
- * char zero and is rejected.
+ * Accepts only ASCII digits, appending each to the text and moving the caret one place; any other
+ * character returns char zero and is rejected.
  */
 using System;
 
@@ -14,6 +14,7 @@ namespace TMPro
         {
             if (ch >= '0' && ch <= '9')
             {
+                text += ch;
                 pos += 1;
                 return ch;
             }
