@@ -39,6 +39,19 @@ public class AdManager : MonoBehaviour
         this.RequestRewardedVideoAd();
     }
 
+    // The video is one for the whole app: a manager that goes with its scene lets go of it.
+    void OnDestroy()
+    {
+        if (this.rewardBasedVideo != null)
+        {
+            this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+            this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+            this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+            this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+            this.rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        }
+    }
+
     public void RequestRewardedVideoAd()
     {
         AdRequest request = new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID").Build();

@@ -826,7 +826,7 @@ public class initialsceneUIManager : MonoBehaviour
     {
         int result = PlayerPrefs.GetInt("speedButtoncount");
 
-        speedbtncount = speedbtncount + 1;
+        speedbtncount = result + 1;
         PlayerPrefs.SetInt("speedButtoncount", speedbtncount);
 
         if (speedbtncount % 3 == 0)

@@ -235,7 +235,8 @@ public static class MenuTests
             Play.Launch(("Coins", 100000));
             Play.Run("click upgradeSpeedbtnClicked", "click upgradeSpeedbtnClicked");
             Assert.Equal((7.5f, 0.25f), (PlayerPrefs.GetFloat("bulletspeed"), PlayerPrefs.GetFloat("BulletSpawnTime")));
-            Play.Run("click upgradeSpeedbtnClicked");
+            // The count goes on after the menu is loaded again.
+            Play.Run("click PlayGameBtnClick", "click pauseBtnClicked", "click OnExitBtnClicked", "click upgradeSpeedbtnClicked");
             Assert.Equal(7.7f, PlayerPrefs.GetFloat("bulletspeed"), 4);
             Assert.Equal(0.24f, PlayerPrefs.GetFloat("BulletSpawnTime"), 4);
 
