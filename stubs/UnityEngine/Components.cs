@@ -98,10 +98,10 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public Color startColor = Color.white;
-        bool playing;
 
-        public bool isPlaying => playing;
-
-        public void Play() => playing = true;
+        // Nothing is drawn, so playing shows nothing.
+        public void Play()
+        {
+        }
     }
 }

@@ -63,10 +63,6 @@ namespace UnityEngine
         internal bool active = true;
         internal bool isAsset;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -206,7 +202,6 @@ namespace UnityEngine
         }
 
         public Transform parent => parentTransform;
-        public int childCount => children.Count;
         public Vector3 up => rotation * Vector3.up;
 
         public Transform GetChild(int index) => children[index];
@@ -239,11 +234,7 @@ namespace UnityEngine
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
 
@@ -255,7 +246,7 @@ namespace UnityEngine
 
     // A running coroutine: resumed after Update each frame, or once a WaitForSeconds has passed in
     // game time; it ends with its object.
-    public class Coroutine : YieldInstruction
+    public class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;

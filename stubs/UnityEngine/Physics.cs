@@ -17,9 +17,6 @@ namespace UnityEngine
     public enum RigidbodyConstraints2D
     {
         None = 0,
-        FreezePositionX = 1,
-        FreezePositionY = 2,
-        FreezeRotation = 4,
         FreezeAll = 7
     }
 
@@ -76,7 +73,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject;
-        public Collider2D collider;
     }
 
     public static class Physics2D
@@ -192,8 +188,8 @@ namespace UnityEngine
             }
             else
             {
-                Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
-                Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
+                Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
+                Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
             }
         }
 
@@ -212,9 +208,7 @@ namespace UnityEngine
         // center; negative when they overlap.
         static float Gap(Collider2D c, Vector2 center, float radius, Vector2 half)
         {
-            Vector2 normal;
-            float gap = Separation(c.transform.position, c.Radius, c.HalfSize, center, radius, half, out normal);
-            return gap;
+            return Separation(c.transform.position, c.Radius, c.HalfSize, center, radius, half, out Vector2 normal);
         }
 
         // Separation of shape A from shape B along the normal pointing from B to A.
