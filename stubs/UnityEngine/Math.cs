@@ -63,8 +63,6 @@ namespace UnityEngine
             }
             return current + delta * (maxDistanceDelta / distance);
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
@@ -137,8 +135,6 @@ namespace UnityEngine
         public static Color gray => new Color(0.5f, 0.5f, 0.5f);
 
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Color32

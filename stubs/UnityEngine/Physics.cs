@@ -136,9 +136,11 @@ namespace UnityEngine
                     rb.transform.Rotate(0, 0, rb.angularVelocity * dt);
                 }
             }
-            foreach (Collider2D moving in colliders.Where(c => !c.isTrigger && Body(c) != null))
+            List<Collider2D> solid = colliders.Where(c => !c.isTrigger).ToList();
+            List<Collider2D> fixedOnes = solid.Where(c => Body(c) == null).ToList();
+            foreach (Collider2D moving in solid.Except(fixedOnes))
             {
-                foreach (Collider2D fixedOne in colliders.Where(c => !c.isTrigger && Body(c) == null && !Ignored(c, moving)))
+                foreach (Collider2D fixedOne in fixedOnes.Where(c => !Ignored(c, moving)))
                 {
                     PushOut(moving, fixedOne);
                 }
