@@ -63,7 +63,7 @@ public class GameTests
         Assert.Equal("BG4", Play.Find("BGQuad").GetComponent<MeshRenderer>().sharedMaterial.name);
         Assert.Equal(-0.84f * 5 * 0.5625f, Play.Find("LeftBoundry").transform.position.x, 3);
         Assert.Equal(1.17f * 5 * 0.5625f, Play.Find("RightBoundry").transform.position.x, 3);
-        // Issue 4: the RightBallSpawner's ball rolls in leftwards from x 4.1, the left one rightwards.
+        // The RightBallSpawner's ball rolls in leftwards from x 4.1, the left one rightwards.
         Play.Run("wait 0.5");
         Assert.InRange(Play.Balls().Single(b => b.transform.position.x > 0).transform.position.x, 3.55f, 3.65f);
         Assert.InRange(Play.Balls().Single(b => b.transform.position.x < 0).transform.position.x, -3.65f, -3.55f);
@@ -222,6 +222,21 @@ public class GameTests
         Play.Run("wait 0.1");
         Assert.Equal(new[] { "GREAT", "Level cleared" }, new[] { "gameOvertxt", "showPerCompletedText" }.Select(Play.Text));
         Assert.Equal(3, Prefs("GameLevel"));
+    }
+
+    [Fact]
+    public void BallRollsInFromTheRightWhenOnlyOneIsLeft()
+    {
+        Play.Game();
+        Play.Run("wait 0.1");
+        GameObject left = Play.Balls().Single(b => b.transform.position.x < 0);
+        Hit(left, 1);
+        foreach (GameObject ball in Play.Balls().Where(b => b != left))
+        {
+            Object.Destroy(ball);
+        }
+        Play.Run("wait 1");
+        Assert.Contains(Play.Balls(), b => b != left && b.transform.position.x > 3);
     }
 
     [Fact]
