@@ -325,7 +325,7 @@ public class BallScript : MonoBehaviour
             }
             else
             {
-                childball = (int)(Mathf.CeilToInt(ballrealhardness / 2));
+                childball = (int)(Mathf.CeilToInt(ballrealhardness / 2f));
             }
             Debug.Log("child hardno:   " + childball);
             newBall.GetComponent<BallScript>().BallPersistHardness = childball;
@@ -333,19 +333,19 @@ public class BallScript : MonoBehaviour
 
             if (childball >= 10 && BallHardness < 100)
             {
-                this.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 7.5f;
+                newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 7.5f;
 
                 
             }
             else if (childball >= 100 && BallHardness < 1000)
             {
-                this.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 5.5f;
+                newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 5.5f;
 
                 
             }
             else if (BallHardness >= 1000)
             {
-                this.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 4.5f;
+                newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 4.5f;
             }
 
             if (childball != 0)
@@ -369,7 +369,7 @@ public class BallScript : MonoBehaviour
                     {
                         pos.x = pos.x + 0.8f;
                        
-                        if (pos.x < positionRight)
+                        if (pos.x > positionRight)
                         {
                             pos.x = pos.x - 0.95f;
                         }
@@ -459,7 +459,7 @@ public class BallScript : MonoBehaviour
                     this.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/Balladon_crack_2");
                 }
 
-                if (currScore == 0 || currScore < hardNo)
+                if (currScore == 0 || currScore < 0)
                 {
                     int rndm = UnityEngine.Random.Range(0, GameObject.Find("UImanager").GetComponent<UIManager>().AdonsArray.Length);
                     Debug.Log("random prefab: " + rndm);
@@ -476,7 +476,7 @@ public class BallScript : MonoBehaviour
                         AudioSource audio = gameObject.AddComponent<AudioSource>();
                         audio.clip = Resources.Load<AudioClip>("Music&Sound/GenerateAddonSound");
                         audio.volume = 1f;
-                        gameObject.GetComponent<AudioSource>().Play();
+                        audio.Play();
                     }
 
                     Destroy(ballObj);
@@ -524,7 +524,7 @@ public class BallScript : MonoBehaviour
             Debug.Log("ball hardness2: " + currScore);
             Debug.Log("bullet hardness: " + hardNo);
 
-            if ((currScore == 0 || currScore <= hardNo))
+            if ((currScore == 0 || int.Parse(currentBallHardness) <= hardNo))
             {
                 if (isballDestroyed == false)
                 {

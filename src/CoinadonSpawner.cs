@@ -8,7 +8,7 @@ public class CoinadonSpawner : MonoBehaviour
         float ypos = Random.Range(0.8f, 3f);
         float xpos;
         GameObject ba = (GameObject)Resources.Load("Prefabs/BallAdon", typeof(GameObject));
-        if (Random.Range(1,2)==1)
+        if (Random.Range(1,3)==1)
         {
             xpos = -4.2f;
             ba = Instantiate(ba, new Vector2(xpos, ypos), transform.rotation);
@@ -18,7 +18,7 @@ public class CoinadonSpawner : MonoBehaviour
         {
             xpos = 4.2f;
             ba = Instantiate(ba, new Vector2(xpos, ypos), transform.rotation);
-            ba.gameObject.GetComponent<BallScript>().spawnFromLeft(3);
+            ba.gameObject.GetComponent<BallScript>().spawnFromRight(3);
         }
     }
 }

@@ -155,6 +155,7 @@ public class PlayerScript : MonoBehaviour
                     soundback.clip = Resources.Load<AudioClip>("Music&Sound/fireBullet");
                     soundback.volume = 0.1f; ;
                     soundback.Play();
+                    Destroy(soundback, soundback.clip.length);
                 }
                
                 timer = delayTimer;
@@ -315,7 +316,7 @@ public class PlayerScript : MonoBehaviour
 
             for (int i=0;i<balls.Length;i++)
             {
-                if (balls[i].name != "BallAdon(Clone))")
+                if (balls[i].name != "BallAdon(Clone)")
                 {
                     if (balls[i].GetComponent<BallScript>().weight == 1)
                     {
@@ -476,7 +477,7 @@ public class PlayerScript : MonoBehaviour
 
         for (int i = 0; i < balls.Length; i++)
         {
-            if (balls[i].name != "BallAdon(Clone))")
+            if (balls[i].name != "BallAdon(Clone)")
             {
                 if (balls[i].GetComponent<BallScript>().weight == 1)
                 {
@@ -749,9 +750,11 @@ public class PlayerScript : MonoBehaviour
                 dbCannon.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite = this.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite;
                 dbCannon.transform.GetChild(1).gameObject.GetComponent<SpriteRenderer>().sprite = this.transform.GetChild(1).gameObject.GetComponent<SpriteRenderer>().sprite;
 
-                dbCannon.transform.GetChild(0).gameObject.AddComponent<CircleCollider2D>();
+                if (dbCannon.transform.GetChild(0).gameObject.GetComponent<CircleCollider2D>() == null)
+                    dbCannon.transform.GetChild(0).gameObject.AddComponent<CircleCollider2D>();
                 dbCannon.transform.GetChild(0).gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
-                dbCannon.transform.GetChild(1).gameObject.AddComponent<CircleCollider2D>();
+                if (dbCannon.transform.GetChild(1).gameObject.GetComponent<CircleCollider2D>() == null)
+                    dbCannon.transform.GetChild(1).gameObject.AddComponent<CircleCollider2D>();
                 dbCannon.transform.GetChild(1).gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
             }
             else
@@ -875,6 +878,7 @@ public class PlayerScript : MonoBehaviour
             temp.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 0f);
                 temp.GetComponent<Rigidbody2D>().angularVelocity = 0f;
                 temp.GetComponent<Rigidbody2D>().AddForce(temp.transform.up * 100 * Time.deltaTime, ForceMode2D.Impulse); temp.GetComponent<Rigidbody2D>().gravityScale = 0f;
+                coinIncrementNo = initialsceneUIManager.instance.coinAmountList.Count > coinarrayindex ? initialsceneUIManager.instance.coinAmountList[coinarrayindex] : 1;
                 int Coin_score = PlayerPrefs.GetInt("Coins");
                 Coin_score = Coin_score + coinIncrementNo;
                 PlayerPrefs.SetInt("Coins", Coin_score);
@@ -895,7 +899,7 @@ public class PlayerScript : MonoBehaviour
         {
             while (duration > 0)
             {
-                duration -= Time.deltaTime;
+                duration -= blinkTime;
 
                 //toggle renderer
                 if (obj != null)
@@ -1036,13 +1040,13 @@ public class PlayerScript : MonoBehaviour
     public void BlinkplayerOnCollision(GameObject player)
     {
         StartCoroutine(BlinkDestruction(player, 1, 0.2f, 0.1f));
-        playerDestruction(player, false, 20);
+        StartCoroutine(playerDestruction(player, false, 20));
 
         GameObject child = this.gameObject.transform.GetChild(0).gameObject;
         StartCoroutine(BlinkDestruction(player.transform.GetChild(0).gameObject, 1, 0.2f, 0.1f));
-        WheelDestruction(player.transform.GetChild(0).gameObject, 20);
+        StartCoroutine(WheelDestruction(player.transform.GetChild(0).gameObject, 20));
         StartCoroutine(BlinkDestruction(player.transform.GetChild(1).gameObject, 1, 0.2f, 0.1f));
-        WheelDestruction(player.transform.GetChild(1).gameObject, 20);
+        StartCoroutine(WheelDestruction(player.transform.GetChild(1).gameObject, 20));
     }
     public void BlinkChildplayerOnCollision(GameObject player)
     {

@@ -517,17 +517,17 @@ public class UIManager : MonoBehaviour
         PlayerScript.instance.isGhost = false;
     }
     /// <summary>
-    /// Holds Time.timeScale at zero on every pass of the loop and sets it back to 1 once the loop
-    /// exits.
+    /// Holds Time.timeScale at zero on every pass of the loop, counting duration and blinkTime in
+    /// real time, and sets it back to 1 once the loop exits.
     /// </summary>
     public IEnumerator RenderGameOverPanel(float duration, float blinkTime)
     {
         GameObject[] ballObj = GameObject.FindGameObjectsWithTag("Ball");
         while (duration > 0)
         {
-            duration -= Time.deltaTime;
+            duration -= Time.unscaledDeltaTime;
             Time.timeScale = 0;
-            yield return new WaitForSeconds(blinkTime);
+            yield return new WaitForSecondsRealtime(blinkTime);
         }
         Time.timeScale = 1;
     }

@@ -141,6 +141,7 @@ public class InitialAdManager : MonoBehaviour
         MonoBehaviour.print("HandleOnAdClosedInterstitial event received");
         this.bannerView.SetPosition(AdPosition.Bottom);
 
+        this.interstitialAd.Destroy();
         this.RequestInterstitialAd();
     }
 

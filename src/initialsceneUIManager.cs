@@ -103,7 +103,7 @@ public class initialsceneUIManager : MonoBehaviour
             }
         }
 
-        if (PlayerPrefs.GetInt("CoinAmountCounter") == 0)
+        if (!PlayerPrefs.HasKey("CoinAmountCounter"))
         {
             PlayerPrefs.SetInt("CoinAmountCounter", -1);
         }
@@ -506,7 +506,7 @@ public class initialsceneUIManager : MonoBehaviour
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-             else if (i == 2 && value >= 5)
+             else if (i == 2 && value >= 10)
             {
                 Debug.Log("set interactable true");
 
@@ -514,13 +514,13 @@ public class initialsceneUIManager : MonoBehaviour
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 3 && value >= 10)
+            else if (i == 3 && value >= 20)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 4 && value >= 20)
+            else if (i == 4 && value >= 25)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
@@ -780,6 +780,7 @@ public class initialsceneUIManager : MonoBehaviour
 
     public void upgradeSpeedbtnClicked()
     {
+        int price = PlayerPrefs.GetInt("upgradespeedamt");
         int value = PlayerPrefs.GetInt("firespeed");
         value = value + 1;
         PlayerPrefs.SetInt("firespeed", value);
@@ -788,13 +789,14 @@ public class initialsceneUIManager : MonoBehaviour
         int coin = upgradeNoOfCoinsInPowerUps(PlayerPrefs.GetInt("upgradespeedamt"));
         PlayerPrefs.SetInt("upgradespeedamt", coin);
         upgradeCoinamtText[0].text = coin.ToString();
-        updateCoins(coin);
+        updateCoins(price);
         IncreaseBulletFireSpeed();
         
     }
 
     public void upgradePowerbtnClicked()
     {
+        int price = PlayerPrefs.GetInt("upgradepoweramt");
         int value = PlayerPrefs.GetInt("firepower");
         value = value + 10;
         PlayerPrefs.SetInt("firepower", value);
@@ -802,12 +804,13 @@ public class initialsceneUIManager : MonoBehaviour
         int coin = upgradeNoOfCoinsInPowerUps(PlayerPrefs.GetInt("upgradepoweramt"));
         PlayerPrefs.SetInt("upgradepoweramt", coin);
         upgradeCoinamtText[1].text = coin.ToString();
-        updateCoins(coin);
+        updateCoins(price);
         IncreaseBulletFirePower_DamageCapacity();
     }
 
     public void upgradeEarncoinbtnClicked()
     {
+        int price = PlayerPrefs.GetInt("upgradeearncoinamt");
         int value = PlayerPrefs.GetInt("earningcoins");
         value = value + 10;
         PlayerPrefs.SetInt("earningcoins", value);
@@ -816,7 +819,7 @@ public class initialsceneUIManager : MonoBehaviour
         int coin = upgradeNoOfCoinsInPowerUps(PlayerPrefs.GetInt("upgradeearncoinamt"));
         PlayerPrefs.SetInt("upgradeearncoinamt",coin);
         upgradeCoinamtText[2].text = coin.ToString();
-        updateCoins(coin);
+        updateCoins(price);
 
         IncreaseCoinsAmount();
     }
@@ -927,7 +930,7 @@ public class initialsceneUIManager : MonoBehaviour
     void updateCoins(int deductcoin)
         {
             int coins = PlayerPrefs.GetInt("Coins");
-        if(coins > deductcoin)
+        if(coins >= deductcoin)
         {
             coins = coins - deductcoin;
             PlayerPrefs.SetInt("Coins", coins);

@@ -110,6 +110,12 @@ namespace GoogleMobileAds.Api
         {
             ShowFullScreen("[ad] interstitial " + unitId + " shown full screen", null);
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+            Console.WriteLine("[ad] interstitial " + unitId + " destroyed");
+        }
     }
 
     public class RewardBasedVideoAd : AdBase

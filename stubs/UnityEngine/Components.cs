@@ -26,8 +26,10 @@ namespace UnityEngine
     {
     }
 
+    // A placeholder clip is blank: it lasts no time.
     public class AudioClip : Object
     {
+        public float length => 0f;
     }
 
     public class Material : Object

@@ -244,13 +244,25 @@ namespace UnityEngine
         }
     }
 
+    // Waits in real time, whatever the time scale.
+    public class WaitForSecondsRealtime
+    {
+        internal float seconds;
+
+        public WaitForSecondsRealtime(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+
     // A running coroutine: resumed after Update each frame, or once a WaitForSeconds has passed in
-    // game time; it ends with its object.
+    // game time (a WaitForSecondsRealtime in real time); it ends with its object.
     public class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal double resumeAt;
+        internal bool realtime;
         internal int lastFrame;
 
         internal void Step()
@@ -271,7 +283,9 @@ namespace UnityEngine
                 Engine.coroutines.Remove(this);
                 return;
             }
-            resumeAt = routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
+            realtime = routine.Current is WaitForSecondsRealtime;
+            resumeAt = routine.Current is WaitForSeconds w ? Time.time + w.seconds
+                : routine.Current is WaitForSecondsRealtime r ? Time.unscaledTime + r.seconds : 0;
         }
     }
 }

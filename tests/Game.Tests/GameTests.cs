@@ -79,6 +79,8 @@ public class GameTests
         Play.Run("touch " + Middle, "drag " + RightEdge, "wait 0.3");
         Assert.Equal(-Play.Find("LeftBoundry").transform.position.x, Play.Find("Player").transform.position.x, 3);
         Assert.NotNull(Play.Find("Bullet(Clone)"));
+        // Each shot's sound goes once played.
+        Assert.True(Play.Find("Player").GetComponent<AudioSource>() == null);
         Play.Run("wait 1.2");
         int number = int.Parse(Number(right));
         Assert.InRange(number, 1, hardness - 1);
@@ -123,7 +125,10 @@ public class GameTests
         DropAddOn(1);
         Assert.True(player.isDoubleCannon && Play.Shown("childPlayer"));
         DropAddOn(3);
-        Assert.InRange(Engine.SceneObjects().Count(g => g.name == "Coinbank(Clone)" && g.tag == "Coin"), 8, 11);
+        GameObject[] bank = Engine.SceneObjects().Where(g => g.name == "Coinbank(Clone)" && g.tag == "Coin").ToArray();
+        Assert.InRange(bank.Length, 8, 11);
+        // Each treasure coin is worth its coin's amount (1, 2, 1, 3, 2, 1 at first).
+        Assert.Equal(bank.Sum(c => new[] { 1, 2, 1, 3, 2, 1 }[System.Array.IndexOf(player.coinsArr, c.GetComponent<SpriteRenderer>().sprite)]), Prefs("Coins"));
         Play.Run("wait 0.6");
         DropAddOn(0);
         Vector3[] at = Play.Balls().Select(b => b.transform.position).ToArray();
@@ -266,11 +271,14 @@ public class GameTests
         int hardness = ball.GetComponent<BallScript>().BallPersistHardness;
         Hit(ball, hardness);
         GameObject[] halves = Play.Balls().Where(b => b.GetComponent<BallScript>().weight == 1).ToArray();
-        Assert.Equal(new[] { hardness / 2, hardness / 2 }, halves.Select(b => b.GetComponent<BallScript>().BallHardness));
-        Assert.Equal(new[] { (hardness / 2).ToString(), (hardness / 2).ToString() }, halves.Select(Number));
+        int half = (hardness + 1) / 2, balls = Play.Balls().Length;
+        Assert.Equal(new[] { half, half }, halves.Select(b => b.GetComponent<BallScript>().BallHardness));
+        Assert.Equal(new[] { half.ToString(), half.ToString() }, halves.Select(Number));
+        // A hit that leaves 1 leaves the ball; the next one breaks it.
+        Hit(halves[0], half - 1);
+        Assert.Equal((balls, "1"), (Play.Balls().Length, Number(halves[0])));
         Assert.Null(Play.Find("Coinn(Clone)"));
-        int balls = Play.Balls().Length;
-        Hit(halves[0], hardness);
+        Hit(halves[0], 1);
         Assert.Equal(balls - 1, Play.Balls().Length);
         Assert.Equal("coinn", Play.Find("Coinn(Clone)").tag);
     }
@@ -289,6 +297,8 @@ public class GameTests
         GameObject stone = Play.Find("BallAdon(Clone)");
         Hit(stone, stone.GetComponent<BallScript>().BallHardness / 2);
         Assert.Equal("Balladon_crack", stone.GetComponent<SpriteRenderer>().sprite.name);
+        Hit(stone, int.Parse(Number(stone)) - 1);
+        Assert.True(stone != null && Number(stone) == "1");
         Hit(stone, stone.GetComponent<BallScript>().BallHardness);
         Assert.True(stone == null);
         Assert.Single(Engine.SceneObjects(), g => new[] { "freezeballs", "doublecannon", "extrashots", "coinBankAddon", "ghost" }.Contains(g.tag));

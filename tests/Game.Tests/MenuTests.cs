@@ -146,12 +146,12 @@ public static class MenuTests
         [Fact]
         public void UnlockIsOfferedOnceTheLevelIsHighEnoughAndApplies()
         {
-            Play.Launch(("GameLevel", 4));
+            Play.Launch(("GameLevel", 9));
             Play.Run("click BackgroundSelectionBtnClicked", "click SelectItemBtnClicked 2", "click OnBackgroundBtnClicked");
             Assert.Equal((true, false), (Play.Shown("BGUnlock_panel"), Pressable("bgUnlockBtn")));
             Assert.Contains("can't be pressed now", Play.Run("click unlockBackgroundBtnClicked"));
 
-            Play.Launch(("GameLevel", 5), ("unlock_BG[0]", -1));
+            Play.Launch(("GameLevel", 10), ("unlock_BG[0]", -1));
             Play.Run("click BackgroundSelectionBtnClicked", "click SelectItemBtnClicked 2", "click OnBackgroundBtnClicked");
             Assert.Equal((false, true), (Play.Shown("BGUnlock_panel"), Pressable("bgUnlockBtn")));
             Play.Run("click unlockBackgroundBtnClicked");
@@ -218,7 +218,7 @@ public static class MenuTests
             int cost = PlayerPrefs.GetInt("upgradepoweramt");
             Assert.Equal(("110%", cost.ToString(), 110), (Play.Text("powerAmount"), Caption("powerUpgradeBtn"), PlayerPrefs.GetInt("firepower")));
             Assert.InRange(cost, 30, 39);
-            Assert.InRange(PlayerPrefs.GetInt("Coins"), 1000 - cost, 1000 - 20);
+            Assert.Equal(1000 - 20, PlayerPrefs.GetInt("Coins"));
             Assert.Equal(PlayerPrefs.GetInt("Coins").ToString(), Play.Text("cointext"));
 
             Play.Run("click coinAddOnsBtnclicked", "click upgradeEarncoinbtnClicked");
@@ -257,12 +257,12 @@ public static class MenuTests
         [Fact]
         public void UpgradeButtonsGreyOutWhenCoinsAreShort()
         {
-            Play.Launch(("Coins", 45));
+            Play.Launch(("Coins", 20));
             Button speed = Play.Find("speedUpgradeBtn").GetComponent<Button>();
             Assert.True(speed.interactable);
             Play.Run("click upgradeSpeedbtnClicked", "click FirePowerBtnclicked");
             Button power = Play.Find("powerUpgradeBtn").GetComponent<Button>();
-            Assert.Equal((false, false), (speed.interactable, power.interactable));
+            Assert.Equal((0, false, false), (PlayerPrefs.GetInt("Coins"), speed.interactable, power.interactable));
             Assert.Equal((Color.gray, Color.gray), (speed.image.color, power.image.color));
             Assert.Contains("can't be pressed now", Play.Run("click upgradePowerbtnClicked"));
             Assert.Equal(100, PlayerPrefs.GetInt("firepower"));
