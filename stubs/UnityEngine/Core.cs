@@ -262,8 +262,9 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal double resumeAt;
-        internal bool realtime;
         internal int lastFrame;
+
+        internal bool Realtime => routine.Current is WaitForSecondsRealtime;
 
         internal void Step()
         {
@@ -283,7 +284,6 @@ namespace UnityEngine
                 Engine.coroutines.Remove(this);
                 return;
             }
-            realtime = routine.Current is WaitForSecondsRealtime;
             resumeAt = routine.Current is WaitForSeconds w ? Time.time + w.seconds
                 : routine.Current is WaitForSecondsRealtime r ? Time.unscaledTime + r.seconds : 0;
         }
