@@ -148,9 +148,9 @@ public class BallScript : MonoBehaviour
             if (spawnOnLeft == true)
             {
 
-                float randomPositionLeft = -Camera.main.orthographicSize * 0.8f * -Screen.width / -Screen.height;
+                float entryPositionLeft = -Camera.main.orthographicSize * 0.8f * -Screen.width / -Screen.height;
                 
-                if (transform.position.x < randomPositionLeft)
+                if (transform.position.x < entryPositionLeft)
                 {
                     transform.Translate(new Vector3(1, 0, 0) * Time.deltaTime);
                     return;
@@ -174,9 +174,9 @@ public class BallScript : MonoBehaviour
             }
             else
             {
-                float randomPositionRight = Camera.main.orthographicSize * 1.18f * Screen.width / Screen.height;
+                float entryPositionRight = Camera.main.orthographicSize * 1.18f * Screen.width / Screen.height;
               
-                if (transform.position.x > randomPositionRight - (randomPositionRight / 3))
+                if (transform.position.x > entryPositionRight - (entryPositionRight / 3))
                 {
                     transform.Translate(new Vector3(-1, 0, 0) * Time.deltaTime);
                 }
@@ -318,26 +318,26 @@ public class BallScript : MonoBehaviour
                 Debug.Log("enabled true");
             }
 
-            int childball;
+            int childHardness;
             if (ballrealhardness == 1)
             {
-                childball = 1;
+                childHardness = 1;
             }
             else
             {
-                childball = (int)(Mathf.CeilToInt(ballrealhardness / 2f));
+                childHardness = (int)(Mathf.CeilToInt(ballrealhardness / 2f));
             }
-            Debug.Log("child hardno:   " + childball);
-            newBall.GetComponent<BallScript>().BallPersistHardness = childball;
-            newBall.GetComponent<BallScript>().BallHardness = childball;
+            Debug.Log("child hardno:   " + childHardness);
+            newBall.GetComponent<BallScript>().BallPersistHardness = childHardness;
+            newBall.GetComponent<BallScript>().BallHardness = childHardness;
 
-            if (childball >= 10 && BallHardness < 100)
+            if (childHardness >= 10 && BallHardness < 100)
             {
                 newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 7.5f;
 
                 
             }
-            else if (childball >= 100 && BallHardness < 1000)
+            else if (childHardness >= 100 && BallHardness < 1000)
             {
                 newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 5.5f;
 
@@ -348,9 +348,9 @@ public class BallScript : MonoBehaviour
                 newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().fontSize = 4.5f;
             }
 
-            if (childball != 0)
+            if (childHardness != 0)
             {
-                newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().text = Mathf.RoundToInt(childball).ToString();
+                newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().text = Mathf.RoundToInt(childHardness).ToString();
             }
             else
             {
@@ -494,7 +494,7 @@ public class BallScript : MonoBehaviour
         string currentBallHardness;
 
         float positionscale = ballWeight;
-        float a;
+        float childScale;
 
         TextMeshPro Textval = ballObj.GetComponentInChildren<TextMeshPro>();
         if (Textval != null)
@@ -550,21 +550,21 @@ public class BallScript : MonoBehaviour
 
                     if (ballWeight == 4)
                     {
-                        a = 0.55f;
+                        childScale = 0.55f;
                         ballWeight = ballWeight - 1;
-                        generateBall(ballObj.transform.position, (ballObj), (float)a, Color.red, ballWeight, ballpersistanthardness);
+                        generateBall(ballObj.transform.position, ballObj, childScale, Color.red, ballWeight, ballpersistanthardness);
                     }
                     else if (ballWeight == 3)
                     {
-                        a = 0.45f;
+                        childScale = 0.45f;
                         ballWeight = ballWeight - 1;
-                        generateBall(ballObj.transform.position, (ballObj), (float)a, Color.red, ballWeight, ballpersistanthardness);
+                        generateBall(ballObj.transform.position, ballObj, childScale, Color.red, ballWeight, ballpersistanthardness);
                     }
                     else if (ballWeight == 2)
                     {
-                        a = 0.3f;
+                        childScale = 0.3f;
                         ballWeight = ballWeight - 1;
-                        generateBall(ballObj.transform.position, (ballObj), (float)a, Color.yellow, ballWeight, ballpersistanthardness);
+                        generateBall(ballObj.transform.position, ballObj, childScale, Color.yellow, ballWeight, ballpersistanthardness);
                     }
                    
 

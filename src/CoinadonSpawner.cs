@@ -7,18 +7,18 @@ public class CoinadonSpawner : MonoBehaviour
     {
         float ypos = Random.Range(0.8f, 3f);
         float xpos;
-        GameObject ba = (GameObject)Resources.Load("Prefabs/BallAdon", typeof(GameObject));
+        GameObject ballAdon = (GameObject)Resources.Load("Prefabs/BallAdon", typeof(GameObject));
         if (Random.Range(1,3)==1)
         {
             xpos = -4.2f;
-            ba = Instantiate(ba, new Vector2(xpos, ypos), transform.rotation);
-            ba.gameObject.GetComponent<BallScript>().spawnFromLeft(3);
+            ballAdon = Instantiate(ballAdon, new Vector2(xpos, ypos), transform.rotation);
+            ballAdon.gameObject.GetComponent<BallScript>().spawnFromLeft(3);
         }
         else
         {
             xpos = 4.2f;
-            ba = Instantiate(ba, new Vector2(xpos, ypos), transform.rotation);
-            ba.gameObject.GetComponent<BallScript>().spawnFromRight(3);
+            ballAdon = Instantiate(ballAdon, new Vector2(xpos, ypos), transform.rotation);
+            ballAdon.gameObject.GetComponent<BallScript>().spawnFromRight(3);
         }
     }
 }

@@ -29,7 +29,7 @@ public class PlayerScript : MonoBehaviour
      GameObject bullet;
     public bool isAddonSpawned;
     private Rigidbody2D rb;
-    private int thingyCount;
+    private int ballCount;
     public bool isScreenLaunched;
     public int layercount;
     private int coinIncrementNo;
@@ -209,7 +209,7 @@ public class PlayerScript : MonoBehaviour
             {
                 isFreeze = false;
                 GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
-                thingyCount = balls.Length;
+                ballCount = balls.Length;
                 for (int i = 0; i < balls.Length; i++)
                 {
                     
@@ -301,9 +301,9 @@ public class PlayerScript : MonoBehaviour
             }
             
         }
-        GameObject[] balll = GameObject.FindGameObjectsWithTag("Ball");
-        thingyCount = balll.Length;
-        if (thingyCount<3 && GameObject.Find("UImanager").GetComponent<UIManager>().score>0)
+        GameObject[] ballsInScene = GameObject.FindGameObjectsWithTag("Ball");
+        ballCount = ballsInScene.Length;
+        if (ballCount<3 && GameObject.Find("UImanager").GetComponent<UIManager>().score>0)
         {
            
             balltimer = 0;
@@ -336,10 +336,10 @@ public class PlayerScript : MonoBehaviour
             Debug.Log(" hardness of all balls in scene : "+totalHardless);
             newBallAmt =( PlayerPrefs.GetInt("TOTALBALLHARDNESS") * 10) / 100;
             Debug.Log("10% of " + newBallAmt + " of total hardness: " + PlayerPrefs.GetInt("TOTALBALLHARDNESS"));
-            if (((totalHardless < newBallAmt) && !UIManager.isGameover) || (thingyCount<2 && !UIManager.isGameover))
+            if (((totalHardless < newBallAmt) && !UIManager.isGameover) || (ballCount<2 && !UIManager.isGameover))
             {
                 Debug.Log("need to spawn balls");
-                if (thingyCount < 2)
+                if (ballCount < 2)
                 {
                     {
                         if (isLeftSpawnerSet)
@@ -385,8 +385,8 @@ public class PlayerScript : MonoBehaviour
             
             Debug.Log("need to spawn ballsssss");
             GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
-            thingyCount = balls.Length;
-            if (thingyCount< 3 && !UIManager.isGameover)
+            ballCount = balls.Length;
+            if (ballCount< 3 && !UIManager.isGameover)
             {
                 Debug.Log("need to spawn balls");
                 {
@@ -472,7 +472,7 @@ public class PlayerScript : MonoBehaviour
     public void spawnmoreBall()
     {
         GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
-        thingyCount = balls.Length;
+        ballCount = balls.Length;
         int leafAmount = 0, stoneAmount = 0, ironAmount = 0;
 
         for (int i = 0; i < balls.Length; i++)
@@ -500,7 +500,7 @@ public class PlayerScript : MonoBehaviour
             int newBallAmt = (PlayerPrefs.GetInt("TOTALBALLHARDNESS") * 10) / 100;
             Debug.Log("10% of " + newBallAmt + " of total hardness: " + PlayerPrefs.GetInt("TOTALBALLHARDNESS"));
 
-            if(thingyCount<2)
+            if(ballCount<2)
             {
                 ISNewBallSpawn = false;
                 BallSpwanDirection();
@@ -642,7 +642,7 @@ public class PlayerScript : MonoBehaviour
                 soundback.Play();
             }
             Destroy(collision.gameObject);
-            int index = GetCoinamountBasedOnCoinName(collision.gameObject.GetComponent<SpriteRenderer>().sprite.name);
+            int index = GetCoinIndexBasedOnCoinName(collision.gameObject.GetComponent<SpriteRenderer>().sprite.name);
             if (initialsceneUIManager.instance.coinAmountList.Count > 0 && initialsceneUIManager.instance.coinAmountList.Count > index)
             {
                 coinIncrementNo =  initialsceneUIManager.instance.coinAmountList[index];
@@ -700,7 +700,7 @@ public class PlayerScript : MonoBehaviour
             Debug.Log("its freeze");
             resettime = delayresetTimer;
             GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
-            thingyCount = balls.Length;
+            ballCount = balls.Length;
             float rightBoundry = Camera.main.orthographicSize * 1.18f * Screen.width / Screen.height;
             rightBoundry =rightBoundry - (rightBoundry/3);
 
@@ -838,22 +838,22 @@ public class PlayerScript : MonoBehaviour
 
     }
 
-    int GetCoinamountBasedOnCoinName(string coinName)
+    int GetCoinIndexBasedOnCoinName(string coinName)
     {
         Debug.Log("coin image name=====" + coinName);
-        int coinReturnAmout = 0;
+        int coinIndex = 0;
         Debug.Log("coinarray size:  " + coinsArr.Length);
         for (int i=0;i<coinsArr.Length;i++)
         {
             Debug.Log("coin image inside=====" + coinsArr[i].name);
             if (coinsArr[i].name == coinName)
             {
-                coinReturnAmout = i;
+                coinIndex = i;
                 break;
             }
          }
-        Debug.Log("index: " + coinReturnAmout);
-        return coinReturnAmout;
+        Debug.Log("index: " + coinIndex);
+        return coinIndex;
     }
     void generateBankCoins(Vector3 pos, int coinsNum)
     {

@@ -375,11 +375,11 @@ public class UIManager : MonoBehaviour
 
                 if (PlayerPrefs.GetInt("SoundCounter") == 0)
                 {
-                    AudioSource audio2;
-                    audio2 = gameObject.AddComponent<AudioSource>();
+                    AudioSource audio;
+                    audio = gameObject.AddComponent<AudioSource>();
 
-                    audio2.clip = Resources.Load<AudioClip>("Music&Sound/playercollision");
-                    audio2.Play();
+                    audio.clip = Resources.Load<AudioClip>("Music&Sound/playercollision");
+                    audio.Play();
                 }
 
                 // Loss path: the banner text shows and the level is not advanced.
@@ -540,14 +540,14 @@ public class UIManager : MonoBehaviour
         {
             for (int i = 0; i < hrdArry.Length; i++)
             {
-                int isSum = Random.Range(1, 20);
-                if (hrdArry.Contains(isSum))
+                int candidate = Random.Range(1, 20);
+                if (hrdArry.Contains(candidate))
                 {
                     i--;
                 }
                 else
                 {
-                    hrdArry[i] = isSum;
+                    hrdArry[i] = candidate;
                 }
 
             }

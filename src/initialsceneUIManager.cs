@@ -336,10 +336,10 @@ public class initialsceneUIManager : MonoBehaviour
             int index = (int)Random.Range(0, cloudArr.Length);
             cloudSpwan.GetComponent<SpriteRenderer>().sprite = cloudArr[index];
 
-            GameObject temp = GameObject.Find("cloudSpawnerboundry");
+            GameObject cloudSpawnerBoundry = GameObject.Find("cloudSpawnerboundry");
             float ypos = Random.Range(-2f, 2f);
 
-            GameObject bullet1 = Instantiate(cloudSpwan, new Vector2(temp.transform.position.x, temp.transform.position.y - ypos), transform.rotation) as GameObject;
+            GameObject bullet1 = Instantiate(cloudSpwan, new Vector2(cloudSpawnerBoundry.transform.position.x, cloudSpawnerBoundry.transform.position.y - ypos), transform.rotation) as GameObject;
             spawndelayTimer = Random.Range(2, 3.5f);
             spawntimer = spawndelayTimer;
 
@@ -496,9 +496,9 @@ public class initialsceneUIManager : MonoBehaviour
         }
         else
         {
-            int value = PlayerPrefs.GetInt("GameLevel");
-            int value1 = PlayerPrefs.GetInt("firespeed");
-            int value2 = PlayerPrefs.GetInt("firepower");
+            int level = PlayerPrefs.GetInt("GameLevel");
+            int speed = PlayerPrefs.GetInt("firespeed");
+            int power = PlayerPrefs.GetInt("firepower");
 
             if (i == 1)
             {
@@ -506,7 +506,7 @@ public class initialsceneUIManager : MonoBehaviour
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-             else if (i == 2 && value >= 10)
+             else if (i == 2 && level >= 10)
             {
                 Debug.Log("set interactable true");
 
@@ -514,43 +514,43 @@ public class initialsceneUIManager : MonoBehaviour
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 3 && value >= 20)
+            else if (i == 3 && level >= 20)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 4 && value >= 25)
+            else if (i == 4 && level >= 25)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 5 && value >= 50)
+            else if (i == 5 && level >= 50)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 6 && value1 >= 50)
+            else if (i == 6 && speed >= 50)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 7 && value1 >= 100)
+            else if (i == 7 && speed >= 100)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-            else if (i == 8 && value2 >= 500)
+            else if (i == 8 && power >= 500)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
                 bgCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
             }
-             else if (i == 9 && value2 >= 1000)
+             else if (i == 9 && power >= 1000)
             {
                 bgUnlockBtn.interactable = true;
                 bgUnlockBtn.enabled = true;
@@ -584,10 +584,10 @@ public class initialsceneUIManager : MonoBehaviour
     {
         int i = PlayerPrefs.GetInt("selectbgindex");
         Debug.Log("cannon_amt[tag] === " + cannon_amt[i]);
-        string str = "Sorry, you don't have " + cannon_amt[i] + " Diamonds to\nunlock this Cannon.";
-        string str1 = "Yeah,You have " + cannon_amt[i] + " Diamonds to unlock it.\n Do you want to Unlock it?";
-        string str2 = "OOPSS";
-        string str3 = "CONGRATULATIONS";
+        string sorryText = "Sorry, you don't have " + cannon_amt[i] + " Diamonds to\nunlock this Cannon.";
+        string offerText = "Yeah,You have " + cannon_amt[i] + " Diamonds to unlock it.\n Do you want to Unlock it?";
+        string sorryTitle = "OOPSS";
+        string offerTitle = "CONGRATULATIONS";
 
         Debug.Log("tag ==== " + i);
         Debug.Log("before value of cannon === " + i);
@@ -629,16 +629,16 @@ public class initialsceneUIManager : MonoBehaviour
                 if (dimaond >= amt)
                 {
                     cannonUnlock_panel.gameObject.SetActive(true);
-                    cannon_unlockUpperText.text = str3;
-                    cannon_unlockMSGText.text = str1;
+                    cannon_unlockUpperText.text = offerTitle;
+                    cannon_unlockMSGText.text = offerText;
                     unlockinnerbtn.interactable = true;
                     unlockCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Cancel";
                 }
                 else
                 {
                     cannonUnlock_panel.gameObject.SetActive(true);
-                    cannon_unlockUpperText.text = str2;
-                    cannon_unlockMSGText.text = str;
+                    cannon_unlockUpperText.text = sorryTitle;
+                    cannon_unlockMSGText.text = sorryText;
                     unlockinnerbtn.interactable = false;
                     unlockCancelBtn.transform.GetChild(0).GetComponent<Text>().text = "Ok";
                 }
@@ -904,9 +904,9 @@ public class initialsceneUIManager : MonoBehaviour
                 Debug.Log("coin > lenth===="+ coin);
                 coin = 0;
             }
-            int coiin = coinAmountList[coin];
-            coiin = coiin + 1;
-            coinAmountList[coin] = coiin;
+            int coinAmount = coinAmountList[coin];
+            coinAmount = coinAmount + 1;
+            coinAmountList[coin] = coinAmount;
 
             for (int i = 0; i < 6; i++)
             {
