@@ -325,7 +325,7 @@ public class BallScript : MonoBehaviour
             }
             else
             {
-                childHardness = (int)(Mathf.CeilToInt(ballrealhardness / 2f));
+                childHardness = Mathf.CeilToInt(ballrealhardness / 2f);
             }
             Debug.Log("child hardno:   " + childHardness);
             newBall.GetComponent<BallScript>().BallPersistHardness = childHardness;
@@ -350,7 +350,7 @@ public class BallScript : MonoBehaviour
 
             if (childHardness != 0)
             {
-                newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().text = Mathf.RoundToInt(childHardness).ToString();
+                newBall.transform.GetChild(0).gameObject.GetComponent<TextMeshPro>().text = childHardness.ToString();
             }
             else
             {

@@ -35,7 +35,6 @@ public class Bullet : MonoBehaviour
             BallScript gameObjScript = collision.gameObject.GetComponent<BallScript>();
             Destroy(gameObject);
 
-            int bulletcount = PlayerPrefs.GetInt("Bulletcount");
             int damageCapacity = PlayerPrefs.GetInt("BulletDamageCapacity");
             Debug.Log("ball damage capacity: "+ damageCapacity);
             damageCapacity = damageCapacity * (PlayerPrefs.GetInt("morebulletcount")+1);

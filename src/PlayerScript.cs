@@ -161,7 +161,6 @@ public class PlayerScript : MonoBehaviour
                 timer = delayTimer;
             }
 
-            bool ispausedbtn = GameObject.Find("UImanager").GetComponent<UIManager>().isPausedbtn;
             //player movement on touch
             Touch touch = Input.GetTouch(0);
             Vector3 touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
@@ -271,8 +270,7 @@ public class PlayerScript : MonoBehaviour
                 isGhost = false;
                 Destroy(ghost);
                 Color alpha = gameObject.GetComponent<Renderer>().material.color;
-                float temp = 1.0f;
-                alpha.a = temp;
+                alpha.a = 1.0f;
                 gameObject.GetComponent<Renderer>().material.color = alpha;
                 transform.GetChild(0).GetComponent<Renderer>().material.color = alpha;
                 transform.GetChild(1).GetComponent<Renderer>().material.color = alpha;
@@ -445,7 +443,7 @@ public class PlayerScript : MonoBehaviour
     void SpawnBallAdon()
     {
         ballAddon =(GameObject)Resources.Load("Prefabs/BallAdonSpawner",typeof(GameObject));
-        ballAddon =(GameObject) Instantiate(ballAddon, transform.position, transform.rotation);
+        ballAddon = Instantiate(ballAddon, transform.position, transform.rotation);
     }
 
     void calculateBalladon()
@@ -535,8 +533,8 @@ public class PlayerScript : MonoBehaviour
 
     void SpawnRightBall()
     {
-        GameObject ball = (GameObject)Resources.Load("Prefabs/RightBallSpawner", typeof(GameObject));
-        ball = Instantiate(ball, new Vector2(4.1f, 2.13f), ball.transform.rotation);
+        GameObject spawner = (GameObject)Resources.Load("Prefabs/RightBallSpawner", typeof(GameObject));
+        spawner = Instantiate(spawner, new Vector2(4.1f, 2.13f), spawner.transform.rotation);
         isLeftSpawnerSet = false;
         Destroy(GameObject.FindGameObjectWithTag("leftballspawner"));
     }
@@ -626,7 +624,6 @@ public class PlayerScript : MonoBehaviour
             Handheld.Vibrate();
             BlinkplayerOnCollision(this.gameObject);
             if (isDoubleCannon) BlinkChildplayerOnCollision(dbCannon);
-            GameObject[] balls = GameObject.FindGameObjectsWithTag("Ball");
             isGhost = true;
             GameObject.Find("UImanager").GetComponent<UIManager>().gameOver(false);
             GameObject.Find("UImanager").GetComponent<UIManager>().isStopSlider = true;
@@ -668,10 +665,9 @@ public class PlayerScript : MonoBehaviour
             if (collision.gameObject.GetComponent<SpriteRenderer>().sprite.name != "diamond")
             {
                 GameObject.Find("UImanager").GetComponent<UIManager>().CoinText.text = GameObject.Find("UImanager").GetComponent<UIManager>().ConvertNumber(Coin_score);
-                GameObject coins =(GameObject)(Instantiate((GameObject)Resources.Load("Prefabs/cointextpre", typeof(GameObject)), collision.gameObject.transform.position, transform.rotation));
+                GameObject coins =Instantiate((GameObject)Resources.Load("Prefabs/cointextpre", typeof(GameObject)), collision.gameObject.transform.position, transform.rotation);
                 coins.GetComponent<TMPro.TextMeshPro>().sortingOrder = coinlayer;
-                string strTemp = "$" + coinIncrementNo.ToString();
-                coins.GetComponent<TMPro.TextMeshPro>().text = strTemp;
+                coins.GetComponent<TMPro.TextMeshPro>().text = "$" + coinIncrementNo.ToString();
                 Destroy(coins, 0.8f);
             }
             Destroy(ballAddon);
@@ -686,11 +682,10 @@ public class PlayerScript : MonoBehaviour
                 soundback.Play();
             }
                 Destroy(collision.gameObject);
-            GameObject addontext = (GameObject)(Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity));
+            GameObject addontext = Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity);
             addontext.GetComponent<TMPro.TextMeshPro>().sortingOrder = coinlayer;
             addontext.GetComponent<TMPro.TextMeshPro>().color = Color.blue;
-            string strTemp = "Freeze";
-            addontext.GetComponent<TMPro.TextMeshPro>().text = strTemp;
+            addontext.GetComponent<TMPro.TextMeshPro>().text = "Freeze";
             Destroy(addontext, 1.8f);
             CheckAddOnRedialAvailablility(freezeradial);
             isFreeze = true;
@@ -726,10 +721,9 @@ public class PlayerScript : MonoBehaviour
                 soundback.Play();
             }
             Destroy(collision.gameObject);
-            GameObject addontext = (GameObject)(Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity));
+            GameObject addontext = Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity);
             addontext.GetComponent<TMPro.TextMeshPro>().sortingOrder = coinlayer;
-            string strTemp = "Double Cannon";
-            addontext.GetComponent<TMPro.TextMeshPro>().text = strTemp;
+            addontext.GetComponent<TMPro.TextMeshPro>().text = "Double Cannon";
             Destroy(addontext, 1.8f);
             CheckAddOnRedialAvailablility(doublecannonradial);
             if (dbCannon != null)
@@ -774,10 +768,9 @@ public class PlayerScript : MonoBehaviour
                 soundback.Play();
             }
             Destroy(collision.gameObject);
-            GameObject addontext = (GameObject)(Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity));
+            GameObject addontext = Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity);
             addontext.GetComponent<TMPro.TextMeshPro>().sortingOrder = coinlayer;
-            string strTemp = "ExtraShots";
-            addontext.GetComponent<TMPro.TextMeshPro>().text = strTemp;
+            addontext.GetComponent<TMPro.TextMeshPro>().text = "ExtraShots";
             Destroy(addontext, 1.8f);
             CheckAddOnRedialAvailablility(extraShots);
             isFireLeftRightBullets = true;
@@ -796,10 +789,9 @@ public class PlayerScript : MonoBehaviour
                 soundback.Play();
             }
             Destroy(collision.gameObject);
-            GameObject addontext = (GameObject)(Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity));
+            GameObject addontext = Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity);
             addontext.GetComponent<TMPro.TextMeshPro>().sortingOrder = coinlayer;
-            string strTemp = "Treasure";
-            addontext.GetComponent<TMPro.TextMeshPro>().text = strTemp;
+            addontext.GetComponent<TMPro.TextMeshPro>().text = "Treasure";
             Destroy(addontext, 1.8f);
             int numOfcoins = UnityEngine.Random.Range(8, 12);
             generateBankCoins(collision.gameObject.transform.position, numOfcoins);
@@ -816,20 +808,18 @@ public class PlayerScript : MonoBehaviour
                 soundback.Play();
             }
             Destroy(collision.gameObject);
-            GameObject addontext = (GameObject)(Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity));
+            GameObject addontext = Instantiate((GameObject)Resources.Load("Prefabs/Adontextpre", typeof(GameObject)), collision.gameObject.transform.position, Quaternion.identity);
             addontext.GetComponent<TMPro.TextMeshPro>().sortingOrder = coinlayer;
-            string strTemp = "Ghost";
-            addontext.GetComponent<TMPro.TextMeshPro>().text = strTemp;
+            addontext.GetComponent<TMPro.TextMeshPro>().text = "Ghost";
             Destroy(addontext, 1.8f);
             CheckAddOnRedialAvailablility(ghost);
             isGhost = true;
             ghost = Instantiate(adonProgressbar[4], new Vector2(-29f, -233.2f), Quaternion.identity);
             ghost.transform.SetParent(GameObject.Find("Canvas").transform, false);
             ghostAmt = 100f;
-            Color temp = gameObject.GetComponent<Renderer>().material.color;
-            float temp2 = 0.5f;
-            temp.a = temp2;
-            gameObject.GetComponent<Renderer>().material.color = temp;
+            Color alpha = gameObject.GetComponent<Renderer>().material.color;
+            alpha.a = 0.5f;
+            gameObject.GetComponent<Renderer>().material.color = alpha;
             transform.GetChild(0).GetComponent<Renderer>().material.color = gameObject.GetComponent<Renderer>().material.color;
             transform.GetChild(1).GetComponent<Renderer>().material.color = gameObject.GetComponent<Renderer>().material.color;
             Destroy(ballAddon);
@@ -1042,7 +1032,6 @@ public class PlayerScript : MonoBehaviour
         StartCoroutine(BlinkDestruction(player, 1, 0.2f, 0.1f));
         StartCoroutine(playerDestruction(player, false, 20));
 
-        GameObject child = this.gameObject.transform.GetChild(0).gameObject;
         StartCoroutine(BlinkDestruction(player.transform.GetChild(0).gameObject, 1, 0.2f, 0.1f));
         StartCoroutine(WheelDestruction(player.transform.GetChild(0).gameObject, 20));
         StartCoroutine(BlinkDestruction(player.transform.GetChild(1).gameObject, 1, 0.2f, 0.1f));
@@ -1053,7 +1042,6 @@ public class PlayerScript : MonoBehaviour
         StartCoroutine(BlinkDestruction(player, 1, 0.2f, 0.1f));
         playerDestruction(player, false, 20);
 
-        GameObject child = this.gameObject.transform.GetChild(0).gameObject;
         StartCoroutine(BlinkDestruction(player.transform.GetChild(0).gameObject, 1, 0.2f, 0.1f));
         WheelDestruction(player.transform.GetChild(0).gameObject, 20);
         StartCoroutine(BlinkDestruction(player.transform.GetChild(1).gameObject, 1, 0.2f, 0.1f));

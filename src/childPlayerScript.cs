@@ -54,7 +54,7 @@ public class childPlayerScript : MonoBehaviour
         if (timer <= 0)
         {
             GameObject bullet = (GameObject)Resources.Load("Prefabs/Bullet", typeof(GameObject));
-            GameObject bclone = Instantiate(bullet, transform.position + new Vector3(0, 0.3f, 0), transform.rotation);
+            Instantiate(bullet, transform.position + new Vector3(0, 0.3f, 0), transform.rotation);
             timer = delayTimer;
         }
     }

@@ -257,7 +257,7 @@ public class initialsceneUIManager : MonoBehaviour
         if (PlayerPrefs.GetInt("upgradeearncoinamt") == 0)
         {
             upgradeCoinamtText[2].text = upgradeEarnCoin.ToString();
-            PlayerPrefs.SetInt("upgradeearncoinamt", upgradePowerCoin);
+            PlayerPrefs.SetInt("upgradeearncoinamt", upgradeEarnCoin);
         }
         else
         {
@@ -332,14 +332,14 @@ public class initialsceneUIManager : MonoBehaviour
         spawntimer-=Time.deltaTime;
         if (spawntimer <= 0)
         {
-            GameObject cloudSpwan = (GameObject)Resources.Load("Prefabs/cloudspawner", typeof(GameObject)) as GameObject;
-            int index = (int)Random.Range(0, cloudArr.Length);
+            GameObject cloudSpwan = (GameObject)Resources.Load("Prefabs/cloudspawner", typeof(GameObject));
+            int index = Random.Range(0, cloudArr.Length);
             cloudSpwan.GetComponent<SpriteRenderer>().sprite = cloudArr[index];
 
             GameObject cloudSpawnerBoundry = GameObject.Find("cloudSpawnerboundry");
             float ypos = Random.Range(-2f, 2f);
 
-            GameObject bullet1 = Instantiate(cloudSpwan, new Vector2(cloudSpawnerBoundry.transform.position.x, cloudSpawnerBoundry.transform.position.y - ypos), transform.rotation) as GameObject;
+            Instantiate(cloudSpwan, new Vector2(cloudSpawnerBoundry.transform.position.x, cloudSpawnerBoundry.transform.position.y - ypos), transform.rotation);
             spawndelayTimer = Random.Range(2, 3.5f);
             spawntimer = spawndelayTimer;
 
@@ -732,7 +732,6 @@ public class initialsceneUIManager : MonoBehaviour
     {
         Debug.Log("fire speed");
         PlayerPrefs.SetInt("powerupsbtnclicked", 0);
-        int result = PlayerPrefs.GetInt("speedcount");
         setAddonBtnVisiblity(0);
         upgradeCoinamtText[0].text = PlayerPrefs.GetInt("upgradespeedamt").ToString();
         fireLabelAmtText[0].text = PlayerPrefs.GetInt("firespeed").ToString() + " bps";
@@ -863,8 +862,7 @@ public class initialsceneUIManager : MonoBehaviour
                 {
                     PlayerPrefs.SetFloat("BulletSpawnTime", 0.25f);
 
-                    float bulletspeed1 = (bulletspeed + 7) / 2.0f;
-                    PlayerPrefs.SetFloat("bulletspeed", bulletspeed1);
+                    PlayerPrefs.SetFloat("bulletspeed", (bulletspeed + 7) / 2.0f);
                     Debug.Log("powerplus");
                 }
             }
@@ -908,7 +906,7 @@ public class initialsceneUIManager : MonoBehaviour
             coinAmount = coinAmount + 1;
             coinAmountList[coin] = coinAmount;
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < coinAmountList.Count; i++)
             {
               Debug.Log("After list====="+coinAmountList[i]);
 
@@ -922,9 +920,7 @@ public class initialsceneUIManager : MonoBehaviour
 
     int upgradeNoOfCoinsInPowerUps(int NoOfcoins)
     {
-        int result;
-        result = NoOfcoins+ Random.Range(10, 20);
-        return result;
+        return NoOfcoins+ Random.Range(10, 20);
     }
 
     void updateCoins(int deductcoin)
