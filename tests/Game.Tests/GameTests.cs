@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 10 to 18 (the gameplay scene), one test each, then the rules they rest on.
+// The gameplay scene, one test for each thing it does, then the rules they rest on.
 public class GameTests
 {
     // Finger positions in screen pixels, low on the screen: the middle and the far right edge.

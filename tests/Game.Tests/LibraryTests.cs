@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 19 and 20: the TMP input field validators, typed through the example's input field.
+// The TMP input field validators, typed through the example's input field.
 public class LibraryTests
 {
     [Fact]

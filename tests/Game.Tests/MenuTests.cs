@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu (InitialScene), played through the example's commands: jobs 1 to 9 and the rules they rest on.
+// The menu (InitialScene), played through the example's commands, and the rules it rests on.
 public static class MenuTests
 {
     static string Caption(string button) => Play.Find(button).transform.GetChild(0).GetComponent<Text>().text;
@@ -17,7 +17,7 @@ public static class MenuTests
 
     static bool Music() => Play.Find("initialsceneUIManager").GetComponent<AudioSource>().isPlaying;
 
-    // Job 1: first-run defaults, the menu's figures, saved choices, clouds, wheels and the thousands in the counters.
+    // First-run defaults, the menu's figures, saved choices, clouds, wheels and the thousands in the counters.
     public class Launch
     {
         [Fact]
@@ -68,7 +68,7 @@ public static class MenuTests
         }
     }
 
-    // Job 2: the banner and the interstitial, online and offline (the menu reloaded from the game's Home button).
+    // The banner and the interstitial, online and offline (the menu reloaded from the game's Home button).
     public class Ads
     {
         [Fact]
@@ -89,7 +89,7 @@ public static class MenuTests
         }
     }
 
-    // Job 3: each launch counts; every fifth shows the rating panel.
+    // Each launch counts; every fifth shows the rating panel.
     public class Rating
     {
         [Fact]
@@ -104,7 +104,7 @@ public static class MenuTests
         }
     }
 
-    // Job 4: the settings panel and its vibrate, sound and music toggles.
+    // The settings panel and its vibrate, sound and music toggles.
     public class Settings
     {
         [Fact]
@@ -124,7 +124,7 @@ public static class MenuTests
         }
     }
 
-    // Job 5: the backgrounds: owned ones applied, locked ones show their condition or, once it is met, offer the unlock.
+    // The backgrounds: owned ones applied, locked ones show their condition or, once it is met, offer the unlock.
     public class Backgrounds
     {
         [Fact]
@@ -164,7 +164,7 @@ public static class MenuTests
         }
     }
 
-    // Job 6: the cannons: unlocked with diamonds, or refused without enough; owned ones become the menu cannon.
+    // The cannons: unlocked with diamonds, or refused without enough; owned ones become the menu cannon.
     public class Cannons
     {
         [Fact]
@@ -204,7 +204,7 @@ public static class MenuTests
         }
     }
 
-    // Job 7: the power-up tabs and upgrades, and the rules by which they feed the game.
+    // The power-up tabs and upgrades, and the rules by which they feed the game.
     public class PowerUps
     {
         [Fact]
@@ -269,7 +269,7 @@ public static class MenuTests
         }
     }
 
-    // Jobs 8 and 9: Play loads the gameplay scene; the back key or Exit shows the interstitial and asks to quit.
+    // Play loads the gameplay scene; the back key or Exit shows the interstitial and asks to quit.
     public class PlayAndQuit
     {
         [Fact]
