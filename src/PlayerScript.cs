@@ -463,7 +463,7 @@ public class PlayerScript : MonoBehaviour
             {
                 lasttotal = 20;
             }
-            int currAddonSpawn = Mathf.RoundToInt(PlayerPrefs.GetInt("TOTALBALLHARDNESS") * lasttotal/100);
+            int currAddonSpawn = PlayerPrefs.GetInt("TOTALBALLHARDNESS") * lasttotal/100;
             addonspawn[i] = currAddonSpawn;
         }
     }

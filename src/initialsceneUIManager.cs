@@ -944,7 +944,7 @@ public class initialsceneUIManager : MonoBehaviour
             int AfterComma = num % 1000;
             if (AfterComma < 1000)
                 AfterComma = AfterComma / 10;
-            return ((num / 1000) + "." + Mathf.RoundToInt(AfterComma).ToString("00")) + "K";
+            return ((num / 1000) + "." + AfterComma.ToString("00")) + "K";
         }
         return num.ToString();
     }
